@@ -40,8 +40,8 @@ namespace Example
 			driver.Summ4 = decimal.Parse(args[5], CultureInfo.InvariantCulture);
 			driver.CheckType = int.Parse(args[2]);
 			driver.FNCloseCheckEx();
-			Console.WriteLine(driver.ResultCode + " " + driver.ResultCodeDescription);
 			int resultCode = driver.ResultCode;
+			Console.WriteLine(resultCode + " " + driver.ResultCodeDescription);
 			driver.CancelCheck();
 			driver.Disconnect();
 			return resultCode;
