@@ -42,7 +42,6 @@ namespace Example
 			driver.FNCloseCheckEx();
 			int resultCode = driver.ResultCode;
 			Console.WriteLine(resultCode + " " + driver.ResultCodeDescription);
-			driver.CancelCheck();
 			driver.Disconnect();
 			return resultCode;
 		}

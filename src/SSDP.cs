@@ -64,13 +64,13 @@ namespace AgrDrv
                             // specific header.
                             if (response.Contains("ikassa-smartx"))
                             {
-                                // The header name is matched case-insensitively, but Replace only
-                                // strips the upper-case form. The trailing CR left by splitting on
+                                // The header name is matched case-insensitively and cut off by its
+                                // length, whatever its case. The trailing CR left by splitting on
                                 // LF is removed by Trim. If a matching reply has no LOCATION line,
                                 // null is returned at once.
                                 return response.Split('\n')
                 .FirstOrDefault(line => line.StartsWith("LOCATION:", StringComparison.OrdinalIgnoreCase))
-                ?.Replace("LOCATION:", "").Trim();
+                ?.Substring("LOCATION:".Length).Trim();
                             }
                         }
                         catch (SocketException)

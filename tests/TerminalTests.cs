@@ -106,6 +106,14 @@ namespace AgrDrv.Tests
 		}
 
 		[Fact]
+		public void TheNextCheckHoldsOnlyItsOwnItems()
+		{
+			Sale(0, "Хлеб");
+
+			Assert.Equal(new[] { "Молоко" }, Sale(0, "Молоко").Check.Positions.ConvertAll(item => item.ProductName));
+		}
+
+		[Fact]
 		public void WithNoIpTheTerminalIsFoundBySsdp()
 		{
 			Externalizator.saveSettings(Pin, null);

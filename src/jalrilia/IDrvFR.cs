@@ -790,11 +790,12 @@ namespace AgrDrv.jalrilia
             SaleInfo.SummCash = this._Summ1;
 
             ALogger.Log(SaleInfo.ToString());
-            // CheckType 2 is sent as a refund and every other value as a sale. SaleInfo is not
-            // cleared here, so the host must call CancelCheck before the next receipt.
+            // CheckType 2 is sent as a refund and every other value as a sale. SaleInfo is cleared
+            // once the terminal accepts it; after a refusal it stays for a retry or CancelCheck.
             SaleResponse saleResult = this._CheckType == 2 ? Terminal.MoneyBack(SaleInfo) : Terminal.DoSale(SaleInfo);
 			if (saleResult.Code == RCode.SUCCESS)
             {
+                SaleInfo.Reset();
                 return Success(nameof(FNCloseCheckEx));
             }
 

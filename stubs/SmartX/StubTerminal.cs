@@ -129,7 +129,7 @@ namespace Stubs
 
 		private void ServeSsdp()
 		{
-			byte[] reply = Encoding.UTF8.GetBytes("HTTP/1.1 200 OK\r\nST: ikassa-smartx\r\nLOCATION: " + Address + "\r\n\r\n");
+			byte[] reply = Encoding.UTF8.GetBytes("HTTP/1.1 200 OK\r\nST: ikassa-smartx\r\nLocation: " + Address + "\r\n\r\n");
 			try
 			{
 				while (true)
